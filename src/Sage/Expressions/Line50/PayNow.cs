@@ -59,8 +59,8 @@ namespace Sage.Expressions.Line50
 
             // Encrypt the XML
             var cipher = new StringCipher();
-            cipher.KeyFromHex = "YOUR_ENCRYPTION_KEY_HEX";
-            cipher.IV = "YOUR_ENCRYPTION_IV_HEX";
+            cipher.KeyFromHex = "00112233445566778899AABBCCDDEEFF";
+            cipher.IV = "0F0E0D0C0B0A09080706050403020100";
             _buttonUrl += cipher.Encrypt(sw.ToString());
 
             return _buttonUrl;
