@@ -16,7 +16,7 @@ namespace Sage.Expressions
             get { return new ExpressionLibraryRegistry(); }
         }
 
-        string File
+        string ListFile
         {
             get
             {
@@ -27,7 +27,7 @@ namespace Sage.Expressions
 
         List<string> Paths
         {
-            get { return System.IO.File.Exists(File) ? System.IO.File.ReadAllLines(File).Where(l => l.Length > 0).ToList() : new List<string>(); }
+            get { return File.Exists(ListFile) ? File.ReadAllLines(ListFile).Where(l => l.Length > 0).ToList() : new List<string>(); }
         }
 
         public ICollection<RegisteredExpressionLibrary> Registered
@@ -37,12 +37,12 @@ namespace Sage.Expressions
 
         public void Register(string path)
         {
-            System.IO.File.AppendAllLines(File, new[] { path });
+            File.AppendAllLines(ListFile, new[] { path });
         }
 
         public void Unregister(string filename)
         {
-            System.IO.File.WriteAllLines(File, Paths.Where(p => p != filename));
+            File.WriteAllLines(ListFile, Paths.Where(p => p != filename));
         }
     }
 
@@ -62,7 +62,7 @@ namespace Sage.Expressions
         {
             get
             {
-                if (!System.IO.File.Exists(Filename))
+                if (!File.Exists(Filename))
                     return null;
                 return Assembly.LoadFrom(Filename).GetExportedTypes()
                     .FirstOrDefault(t => t.IsDefined(typeof(FunctionLibraryAttribute), false));
