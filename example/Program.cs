@@ -23,8 +23,9 @@ class Program
             IExpressionRegistration registration = new Registration();
             registration.Register();
             libraries = ExpressionLibraryRegistry.Current.Registered
-                .Where(r => r.Type != null)
-                .SelectMany(r => r.Type.Assembly.GetExportedTypes())
+                .Select(r => r.Type)
+                .Where(t => t != null)
+                .SelectMany(t => t.Assembly.GetExportedTypes())
                 .Where(t => t.IsDefined(typeof(FunctionLibraryAttribute), false))
                 .Distinct().ToList();
 
