@@ -11,6 +11,7 @@ public class PricesTests
         Prices prices = new Prices();
         Assert.Equal(99.99, prices.CalculatePrice(4, 25, 1, 80, 200, false, 0, 2, Rounder.CreateRounder(1, 0, 0.05, -0.01)), 10);
         Assert.Equal(25, prices.CalculateCustomerListPrice(0, 12.5, 2, 80, 200, false, 0, 2, true, NoRounding), 10);
+        Assert.Equal(200, prices.CalculateCustomerListPrice(4, 25, 2, 80, 200, false, 0, 2, true, NoRounding), 10);
         Assert.Equal(400, prices.CalculateCustomerListPrice(1, 0, 2, 80, 200, false, 0, 2, false, NoRounding), 10);
     }
 

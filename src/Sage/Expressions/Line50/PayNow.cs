@@ -47,7 +47,7 @@ namespace Sage.Expressions.Line50
             w.WriteElementString("Vendor", sSagePayVendorId);
             w.WriteElementString("CustRef", sCustomerRef);
             // The amount always has two decimals, e.g. 12.5 is written as "12.50".
-            w.WriteElementString("Amount", amount.ToString("0.00"));
+            w.WriteElementString("Amount", amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             w.WriteElementString("Date", date.ToShortDateString());
             w.WriteElementString("Currency", currency);
             w.WriteElementString("Company", companyID);

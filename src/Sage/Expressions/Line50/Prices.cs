@@ -96,7 +96,8 @@ namespace Sage.Expressions.Line50
             if (ExchangeRate < 0.0000005)
                 ExchangeRate = 1.0;
 
-            double price = this.CalculatePrice(iType, value, ExchangeRate, PurchasePrice, SalesPrice, bHasStaticPrices, StaticPrice, iDP, rounder);
+            // When the result is converted, cost and sales stay in base so the rate applies once.
+            double price = this.CalculatePrice(iType, value, ConvertCurrency ? 1.0 : ExchangeRate, PurchasePrice, SalesPrice, bHasStaticPrices, StaticPrice, iDP, rounder);
 
             // When requested, the result is converted at the same rate and rounded to iDP.
             if (ConvertCurrency)

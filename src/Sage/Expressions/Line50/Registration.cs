@@ -38,7 +38,7 @@ namespace Sage.Expressions.Line50
             // find the other version(s) of this product, if they exist..
             foreach (RegisteredExpressionLibrary rel in RegisteredLibraries)
             {                              
-                    if (System.IO.Path.GetFileName(rel.Filename).CompareTo("Sage.Expressions.Line50.dll") == 0)
+                    if (string.Compare(System.IO.Path.GetFileName(rel.Filename), "Sage.Expressions.Line50.dll", StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         // A match needs the same path, ignoring case, and a type from this loaded
                         // assembly. An entry with the same path that fails the type check is
@@ -57,7 +57,7 @@ namespace Sage.Expressions.Line50
             }
                 // check if it's already got a registration to this file
             if (found == false)
-                currentLibraryRegistry.Register(typeof(Registration).Assembly.Location);
+                currentLibraryRegistry.Register(path);
 
 
             return true;
