@@ -58,7 +58,7 @@ namespace Sage.Expressions.Line50
                     return _adjustment + _multipleOf * Convert.ToDouble(Math.Ceiling(a));
                 case eDirection.Nearest:
                     // Adding 0.5 and then flooring rounds halves upward, e.g. 24.5 becomes 25.
-                    return _adjustment + _multipleOf * Convert.ToDouble(Math.Floor(a + (new decimal(5, 0, 0, false, 1))));
+                    return _adjustment + _multipleOf * Convert.ToDouble(Math.Floor(a + 0.5m));
                 default:
                     return _adjustment + _multipleOf * Convert.ToDouble(Math.Floor(a));
             }
