@@ -31,7 +31,7 @@ namespace Sage.Expressions.Line50
         [System.Runtime.InteropServices.ComVisible(false)]
         private double GetPrice (int iType, double value, double Cost, double Sales, int iDP, Rounder rounder)
         {
-			if (iType != 0)	//PL_FIXED
+			if ((PricingMethod)iType != PricingMethod.PL_FIXED)
                 return rounder.Round(GetPriceUnrounded((PricingMethod)iType, value, Cost, Sales, iDP));
 			else
                 return Math.Round(GetPriceUnrounded((PricingMethod)iType, value, Cost, Sales, iDP), iDP);
